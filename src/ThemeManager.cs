@@ -32,10 +32,8 @@ namespace TALTAVIO.WPFThemes {
                 "/TALTAVIO.WPFThemes;component/{0}/Resource/{0}.png",
                 name);
 
-            BitmapImage image = new BitmapImage(
+            return new BitmapImage(
                 new Uri(uri, UriKind.Relative));
-
-            return image;
         }
 
         static Dictionary<string, string> themeMap;
